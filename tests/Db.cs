@@ -1,3 +1,5 @@
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Ixlelin.Tests
 {
     using Dot.StreamObject;

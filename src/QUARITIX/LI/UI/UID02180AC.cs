@@ -1194,11 +1194,11 @@ namespace Ixlelin.UserPanel
 				{		
 					d = new WebDateBox();	
 				}
-				else if (VENT.getValue("CDF_CODE") == "L")
+				else if (VENT.getValue("CDF_TP_CODE") == "L")
 				{		
 					d = new WebCheckBox();	
 				}
-				else if (VENT.getValue("CDF_CODE") == "N")
+				else if (VENT.getValue("CDF_TP_CODE") == "N")
 				{		
 					d = new WebFloatBox();	
 				}
