@@ -136,7 +136,7 @@ namespace Ixlelin.Framework.UI
             }
             s.Append("</tr></table><div class=\"pager\"><input type=\"hidden\" name=\"" + Name + "_Page\" value=\"" + VIEW_STATUS["PAGE"] + "\">");
             for (int i = 1; i <= Pages; i++)
-                s.Append(i.ToString() == VIEW_STATUS["PAGE"] ? "<b>" + i + "</b> " : "<a href=\"#\" onclick=\"page('" + Name + "'," + i + ")\">" + i + "</a> ");
+                s.Append(i.ToString() == VIEW_STATUS["PAGE"] ? "<b>" + i + "</b> " : "<a href=\"#\" onclick=\"page('" + Name + "'," + i + ");return false\">" + i + "</a> ");
             return s.Append("</div>").ToString();
         }
     }
@@ -199,7 +199,7 @@ namespace Ixlelin.Framework.UI
             foreach (string cField in XStatus.FIELDS)
                 s.Append("<input type=\"hidden\" name=\"" + cField + "\" value=\"" + HttpUtility.HtmlAttributeEncode(cField.StartsWith("ZZEvent") ? "" : WindowsStatus[cField]) + "\">");
 
-            s.Append("<div class=\"tab\"><a href=\"#\" onclick=\"page('" + (_WebCellsPanel == null ? "" : _WebCellsPanel.Name) + "',1)\">" + cTitle + "</a></div><div class=\"bar\">");
+            s.Append("<div class=\"tab\"><a href=\"#\" onclick=\"page('" + (_WebCellsPanel == null ? "" : _WebCellsPanel.Name) + "',1);return false\">" + cTitle + "</a></div><div class=\"bar\">");
             bool bEditing = VIEW_STATUS_CODE == "ADDNEW" || VIEW_STATUS_CODE == "UPDATE";
             foreach (VContexts b in _WebBTNS)
                 s.Append("<button type=\"button\" id=\"btn_" + b["EVENT_ARGS"] + b["EVENT_STATUS"] + "\" onclick=\"go('" + b["EVENT_ARGS"] + "','" + b["EVENT_STATUS"] + "')\""
