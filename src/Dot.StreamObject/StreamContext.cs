@@ -188,7 +188,7 @@ namespace Dot.StreamObject
 
         private static IEnumerable<PropertyInfo> Columns(Type oType) { return oType.GetProperties().Where(p => Mapping(p) != null); }
 
-        public static string TableName(Type oType) { return Mapping(Columns(oType).First()).TableName; }
+        private static string TableName(Type oType) { return Mapping(Columns(oType).First()).TableName; }
 
         private List<PropertyInfo> KeyProperties(Type oType)
         {
