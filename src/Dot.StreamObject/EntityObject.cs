@@ -61,9 +61,12 @@ namespace Dot.StreamObject
             return int.TryParse(this[cKey], out i) ? i : 0;
         }
 
-        public bool getBoolean(string cKey)
+        public bool getBoolean(string cKey) { return IsTrue(this[cKey]); }
+
+        /// <summary>"True", "1", "Y" or "YES", in any case.</summary>
+        public static bool IsTrue(string cValue)
         {
-            string v = this[cKey].ToUpperInvariant();
+            string v = (cValue ?? "").ToUpperInvariant();
             return v == "TRUE" || v == "1" || v == "Y" || v == "YES";
         }
     }

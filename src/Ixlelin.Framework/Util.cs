@@ -75,9 +75,7 @@ namespace Ixlelin.Framework.Util
 
         public bool ToBoolean(string cValue)
         {
-            VContexts v = new VContexts();
-            v["v"] = cValue;
-            return v.getBoolean("v");
+            return VContexts.IsTrue(cValue);
         }
 
         /// <summary>"" for an empty date.</summary>
