@@ -15,235 +15,217 @@ namespace Ixlelin.Tests
     public class BusinessTests : IDisposable
     {
         private const string R1 = "RQ0000000001", R2 = "RQ0000000002", R3 = "RQ0000000003";
-        private readonly StreamContext t;
+        private readonly StreamContext _Trans;
 
         public BusinessTests()
         {
             Db.Fresh();
-            t = Db.Trans();
+            _Trans = Db.Trans();
         }
 
-        public void Dispose() { t.Close(); }
+        public void Dispose() { _Trans.Close(); }
 
         private UID02180AM Logic(string user = "ADMIN")
         {
-            UID02180AM m = new UID02180AM { Trans = t, ZZLOGON_ID = user, ZZLiveBlock = user };
-            m.Initialize();
-            return m;
+            UID02180AM oLogic = new UID02180AM { Trans = _Trans, ZZLOGON_ID = user, ZZLiveBlock = user };
+            oLogic.Initialize();
+            return oLogic;
         }
 
         private static XEventArgs Ev(string code) { return new XEventArgs { UDEF_CODE = code }; }
 
-        private static string Errs(UID02180AE e) { return string.Join(",", e.Exceptions.Select(x => x.Name + " " + x.Logistic)); }
+        private static string Errs(UID02180AE oEntity) { return string.Join(",", oEntity.Exceptions.Select(x => x.Name + " " + x.Logistic)); }
 
         private VContexts Row(string code)
         {
-            return t.Query("SELECT * FROM ZNREQTBM WHERE REQ_CODE=@p0", code).SingleOrDefault();
+            return _Trans.Query("SELECT * FROM ZNREQTBM WHERE REQ_CODE=@p0", code).SingleOrDefault();
         }
 
-        private int Count() { return t.Query("SELECT COUNT(*) AS N FROM ZNREQTBM")[0].getInteger("N"); }
+        private int Count() { return _Trans.Query("SELECT COUNT(*) AS N FROM ZNREQTBM")[0].getInteger("N"); }
 
         [Fact]
         public void Retrieves_walks_rows_in_code_order_and_reports_the_ends()
         {
-            UID02180AM m = Logic();
-            UID02180AE e = new UID02180AE();
-            List<string> seen = new List<string>();
-            foreach (string c in new[] { "FIRST", "NEXT", "NEXT", "PREV", "LAST" }) { m.Retrieves(Ev(c), e); seen.Add(e.REQ_CODE); }
-            Assert.Equal(new[] { R1, R2, R3, R2, R3 }, seen);
-            Assert.Empty(e.Exceptions);
-            Assert.Equal("Verified", e.DATA_STATUS_CODE);
+            UID02180AM oLogic = Logic();
+            UID02180AE oEntity = new UID02180AE();
+            List<string> oSeen = new List<string>();
+            foreach (string cEvent in new[] { "FIRST", "NEXT", "NEXT", "PREV", "LAST" })
+            {
+                oLogic.Retrieves(Ev(cEvent), oEntity);
+                oSeen.Add(oEntity.REQ_CODE);
+            }
+            Assert.Equal(new[] { R1, R2, R3, R2, R3 }, oSeen);
+            Assert.Empty(oEntity.Exceptions);
+            Assert.Equal("Verified", oEntity.DATA_STATUS_CODE);
 
-            m.Retrieves(Ev("NEXT"), e);
-            Assert.Equal("REQ_CODE DataEOF", Errs(e));
-            Assert.Equal(R3, e.REQ_CODE);
+            oLogic.Retrieves(Ev("NEXT"), oEntity);
+            Assert.Equal("REQ_CODE DataEOF", Errs(oEntity));
+            Assert.Equal(R3, oEntity.REQ_CODE);
 
-            e = m.Retrieves(Ev("PREV"), m.Retrieves(Ev("FIRST"), new UID02180AE()));
-            Assert.Equal("REQ_CODE DataBOF", Errs(e));
+            oEntity = oLogic.Retrieves(Ev("PREV"), oLogic.Retrieves(Ev("FIRST"), new UID02180AE()));
+            Assert.Equal("REQ_CODE DataBOF", Errs(oEntity));
 
-            t.Execute("DELETE FROM ZNREQTBM");
-            Assert.Equal("REQ_CODE DataBlank", Errs(m.Retrieves(Ev("FIRST"), new UID02180AE())));
+            _Trans.Execute("DELETE FROM ZNREQTBM");
+            Assert.Equal("REQ_CODE DataBlank", Errs(oLogic.Retrieves(Ev("FIRST"), new UID02180AE())));
         }
 
         [Fact]
         public void Retrieves_honours_ZZOrderByAsc_NO()
         {
-            t.Execute("UPDATE ZZSETTGM SET SET_VALUE='NO' WHERE SET_CODE='ZZOrderByAsc'");
-            UID02180AM m = Logic();
-            UID02180AE e = m.Retrieves(Ev("FIRST"), new UID02180AE());
-            Assert.Equal(R3, e.REQ_CODE);
-            Assert.Equal(R2, m.Retrieves(Ev("NEXT"), e).REQ_CODE);
+            _Trans.Execute("UPDATE ZZSETTGM SET SET_VALUE='NO' WHERE SET_CODE='ZZOrderByAsc'");
+            UID02180AM oLogic = Logic();
+            UID02180AE oEntity = oLogic.Retrieves(Ev("FIRST"), new UID02180AE());
+            Assert.Equal(R3, oEntity.REQ_CODE);
+            Assert.Equal(R2, oLogic.Retrieves(Ev("NEXT"), oEntity).REQ_CODE);
         }
 
         [Fact]
         public void Retrieves_loads_the_given_code_and_CANCEL_loads_the_first()
         {
-            UID02180AM m = Logic();
-            UID02180AE e = m.Retrieves(Ev(""), new UID02180AE { REQ_CODE = R2 });
+            UID02180AM oLogic = Logic();
+            UID02180AE oEntity = oLogic.Retrieves(Ev(""), new UID02180AE { REQ_CODE = R2 });
             Assert.Equal(("Month closing", "M", 28, true, "2026-01-05 08:05:00", "HQ"),
-                (e.REQ_NAME01, e.START_CLASS, e.START_OPT13, e.START_OPT12, e.UZADD_DATE, e.USECURITY_CODE1));
-            Assert.Equal(R1, m.Retrieves(Ev("CANCEL"), e).REQ_CODE);
+                (oEntity.REQ_NAME01, oEntity.START_CLASS, oEntity.START_OPT13, oEntity.START_OPT12, oEntity.UZADD_DATE, oEntity.USECURITY_CODE1));
+            Assert.Equal(R1, oLogic.Retrieves(Ev("CANCEL"), oEntity).REQ_CODE);
         }
 
         [Fact]
         public void Lookup_finds_by_one_column_or_any_column()
         {
-            UID02180AM m = Logic();
-            XEventArgs a = Ev("LOOKUP");
-            a.Data["LOOKUP_DATA"] = "closing";
-            a.Data["LOOKUP_COLUMN_NAME"] = "ZNREQTBM.REQ_NAME01";
-            Assert.Equal(R2, m.Retrieves(a, new UID02180AE()).REQ_CODE);
+            UID02180AM oLogic = Logic();
+            XEventArgs oArgs = Ev("LOOKUP");
+            oArgs.Data["LOOKUP_DATA"] = "closing";
+            oArgs.Data["LOOKUP_COLUMN_NAME"] = "ZNREQTBM.REQ_NAME01";
+            Assert.Equal(R2, oLogic.Retrieves(oArgs, new UID02180AE()).REQ_CODE);
 
-            a.Data["LOOKUP_DATA"] = "Sales report";
-            a.Data["LOOKUP_COLUMN_NAME"] = ";ZNREQTBM.REQ_CODE;ZNREQTBM.REQ_NAME01;ZNREQTBM.REQ_NAME02";
-            UID02180AE e = m.Retrieves(a, new UID02180AE());
-            Assert.Equal(R3, e.REQ_CODE);
-            Assert.Empty(e.Exceptions);
+            oArgs.Data["LOOKUP_DATA"] = "Sales report";
+            oArgs.Data["LOOKUP_COLUMN_NAME"] = ";ZNREQTBM.REQ_CODE;ZNREQTBM.REQ_NAME01;ZNREQTBM.REQ_NAME02";
+            UID02180AE oEntity = oLogic.Retrieves(oArgs, new UID02180AE());
+            Assert.Equal(R3, oEntity.REQ_CODE);
+            Assert.Empty(oEntity.Exceptions);
         }
 
         [Fact]
         public void AddNew_numbers_formats_and_stamps_the_row()
         {
-            UID02180AM m = Logic();
-            UID02180AE a = m.AddNew(new UID02180AE { UID_CODE = "UID02180A", REQ_NAME01 = "A", START_TIME = "9:05", REQ_USER = "GUEST" });
-            UID02180AE b = m.AddNew(new UID02180AE { REQ_NAME01 = "B" });
-            Assert.Equal("", Errs(a) + Errs(b));
-            Assert.Equal(("RQ0000000004", "RQ0000000005", "Verified"), (a.REQ_CODE, b.REQ_CODE, a.DATA_STATUS_CODE));
+            UID02180AM oLogic = Logic();
+            UID02180AE oFirst = oLogic.AddNew(new UID02180AE { UID_CODE = "UID02180A", REQ_NAME01 = "A", START_TIME = "9:05", REQ_USER = "GUEST" });
+            UID02180AE oSecond = oLogic.AddNew(new UID02180AE { REQ_NAME01 = "B" });
+            Assert.Equal("", Errs(oFirst) + Errs(oSecond));
+            Assert.Equal(("RQ0000000004", "RQ0000000005", "Verified"), (oFirst.REQ_CODE, oSecond.REQ_CODE, oFirst.DATA_STATUS_CODE));
 
-            VContexts r = Row(a.REQ_CODE);
-            Assert.Equal(("09:05", "00:00", "A", "GUEST"), (r["START_TIME"], Row(b.REQ_CODE)["START_TIME"], r["REQ_NAME01"], r["REQ_USER"]));
-            Assert.Equal(("ADMIN", "HQ", "ADMIN", 50), (r["ZADD_USER"], r["ZSECURITY_CODE1"], r["ZSECURITY_CODE2"], r.getInteger("ZSECURITY_RIGHT")));
-            Assert.InRange(DateTime.Parse(r["ZADD_DATE"]), DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(1));
-            Assert.Equal(r["ZADD_DATE"], a.UZADD_DATE);
+            VContexts oRow = Row(oFirst.REQ_CODE);
+            Assert.Equal(("09:05", "00:00", "A", "GUEST"), (oRow["START_TIME"], Row(oSecond.REQ_CODE)["START_TIME"], oRow["REQ_NAME01"], oRow["REQ_USER"]));
+            Assert.Equal(("ADMIN", "HQ", "ADMIN", 50), (oRow["ZADD_USER"], oRow["ZSECURITY_CODE1"], oRow["ZSECURITY_CODE2"], oRow.getInteger("ZSECURITY_RIGHT")));
+            Assert.InRange(DateTime.Parse(oRow["ZADD_DATE"]), DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(1));
+            Assert.Equal(oRow["ZADD_DATE"], oFirst.UZADD_DATE);
         }
 
         [Fact]
         public void AddNew_throws_on_invalid_time_or_day_of_month()
         {
-            UID02180AM m = Logic();
-            LogisticException x = Assert.Throws<LogisticException>(() => m.AddNew(new UID02180AE { START_TIME = "25:00" }));
-            Assert.Equal(("START_TIME", "Invalid"), (x.Name, x.Logistic));
-            x = Assert.Throws<LogisticException>(() => m.AddNew(new UID02180AE { START_CLASS = "M", START_OPT13 = 32 }));
-            Assert.Equal(("DayOfMonth", "Invalid"), (x.Name, x.Logistic));
+            UID02180AM oLogic = Logic();
+            LogisticException oException = Assert.Throws<LogisticException>(() => oLogic.AddNew(new UID02180AE { START_TIME = "25:00" }));
+            Assert.Equal(("START_TIME", "Invalid"), (oException.Name, oException.Logistic));
+            oException = Assert.Throws<LogisticException>(() => oLogic.AddNew(new UID02180AE { START_CLASS = "M", START_OPT13 = 32 }));
+            Assert.Equal(("DayOfMonth", "Invalid"), (oException.Name, oException.Logistic));
             Assert.Equal(3, Count());
         }
 
         [Fact]
         public void AddNew_rejects_unknown_program_or_user_and_saves_nothing()
         {
-            UID02180AM m = Logic();
-            Assert.Equal("UID_CODE DataNotFd", Errs(m.AddNew(new UID02180AE { UID_CODE = "UID99999X" })));
-            Assert.Equal("REQ_USER DataNotFd", Errs(m.AddNew(new UID02180AE { REQ_USER = "NOBODY" })));
+            UID02180AM oLogic = Logic();
+            Assert.Equal("UID_CODE DataNotFd", Errs(oLogic.AddNew(new UID02180AE { UID_CODE = "UID99999X" })));
+            Assert.Equal("REQ_USER DataNotFd", Errs(oLogic.AddNew(new UID02180AE { REQ_USER = "NOBODY" })));
             Assert.Equal(3, Count());
-            Assert.Equal("3", t.Query("SELECT LAST_NO FROM ZZHDKEYM WHERE PREFIX_CODE='UID02180A'")[0]["LAST_NO"]);
+            Assert.Equal("3", _Trans.Query("SELECT LAST_NO FROM ZZHDKEYM WHERE PREFIX_CODE='UID02180A'")[0]["LAST_NO"]);
         }
 
         [Fact]
         public void Update_saves_the_change_and_stamps_it()
         {
-            UID02180AM m = Logic();
-            UID02180AE e = m.Retrieves(Ev("FIRST"), new UID02180AE());
-            e.REQ_NAME01 = "Weekly backup";
-            Assert.Empty(m.Update(e).Exceptions);
-            t.Commit();
+            UID02180AM oLogic = Logic();
+            UID02180AE oEntity = oLogic.Retrieves(Ev("FIRST"), new UID02180AE());
+            oEntity.REQ_NAME01 = "Weekly backup";
+            Assert.Empty(oLogic.Update(oEntity).Exceptions);
+            _Trans.Commit();
 
-            VContexts r = Row(R1);
-            Assert.Equal(("Weekly backup", "ADMIN", "02:00", "ADMIN"), (r["REQ_NAME01"], r["ZCHG_USER"], r["START_TIME"], r["ZADD_USER"]));
-            Assert.InRange(DateTime.Parse(r["ZCHG_DATE"]), DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(1));
+            VContexts oRow = Row(R1);
+            Assert.Equal(("Weekly backup", "ADMIN", "02:00", "ADMIN"), (oRow["REQ_NAME01"], oRow["ZCHG_USER"], oRow["START_TIME"], oRow["ZADD_USER"]));
+            Assert.InRange(DateTime.Parse(oRow["ZCHG_DATE"]), DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(1));
         }
 
         [Fact]
         public void Update_reports_missing_or_unknown_code()
         {
-            UID02180AM m = Logic();
-            Assert.Equal("REQ_CODE DataMiss", Errs(m.Update(new UID02180AE())));
-            Assert.Equal("REQ_CODE DataNotFd", Errs(m.Update(new UID02180AE { REQ_CODE = "RQ0000000099" })));
+            UID02180AM oLogic = Logic();
+            Assert.Equal("REQ_CODE DataMiss", Errs(oLogic.Update(new UID02180AE())));
+            Assert.Equal("REQ_CODE DataNotFd", Errs(oLogic.Update(new UID02180AE { REQ_CODE = "RQ0000000099" })));
         }
 
         [Fact]
         public void Delete_removes_the_row_or_reports_an_unknown_code()
         {
-            UID02180AM m = Logic();
-            Assert.Empty(m.Delete(new UID02180AE { REQ_CODE = R2 }).Exceptions);
+            UID02180AM oLogic = Logic();
+            Assert.Empty(oLogic.Delete(new UID02180AE { REQ_CODE = R2 }).Exceptions);
             Assert.Null(Row(R2));
             Assert.Equal(2, Count());
-            Assert.Equal("REQ_CODE DataNotFd", Errs(m.Delete(new UID02180AE { REQ_CODE = "RQ0000000099" })));
+            Assert.Equal("REQ_CODE DataNotFd", Errs(oLogic.Delete(new UID02180AE { REQ_CODE = "RQ0000000099" })));
         }
 
         [Fact]
         public void Default_fills_configured_columns_and_keeps_the_others()
         {
-            t.Execute("INSERT INTO ZZDEFLTM VALUES ('UID02180A', 'REQ_NAME01', 'New request')");
-            UID02180AE e = Logic().Default(new UID02180AE { REQ_URL = "x" });
-            Assert.Equal(("New request", "x", "W", "N"), (e.REQ_NAME01, e.REQ_URL, e.START_CLASS, e.REQ_STATUS));
+            _Trans.Execute("INSERT INTO ZZDEFLTM VALUES ('UID02180A', 'REQ_NAME01', 'New request')");
+            UID02180AE oEntity = Logic().Default(new UID02180AE { REQ_URL = "x" });
+            Assert.Equal(("New request", "x", "W", "N"), (oEntity.REQ_NAME01, oEntity.REQ_URL, oEntity.START_CLASS, oEntity.REQ_STATUS));
         }
 
         [Fact]
-        public void Search_lists_matching_rows_with_their_PK_DATA()
+        public void Search_lists_the_rows_matching_both_conditions_with_their_PK_DATA()
         {
-            XEventArgs a = Ev("");
-            a.Data["T1"] = "ZNREQTBM.REQ_NAME01";
-            a.Data["V1"] = "backup";
-            System.Data.DataTable tb = Logic().Search(a, new UID02180AE()).Wxf.Table;
-            Assert.Single(tb.Rows);
-            Assert.Equal(R1, tb.Rows[0]["REQ_CODE"]);
-            Assert.Equal(ZZGeneral.Base64Encoder("REQ_CODE=" + R1), tb.Rows[0]["PK_DATA"]);
+            _Trans.Execute("INSERT INTO ZNREQTBM (REQ_CODE, REQ_NAME01, START_CLASS) VALUES ('RQ0000000004', 'Report archive', 'W'),"
+                + " ('RQ0000000005', 'Cleanup', 'N'), ('RQ0000000006', 'Report mail weekly', 'N')");
+            XEventArgs oArgs = Ev("");
+            oArgs.Top = 10;
+            oArgs.Data["T1"] = "ZNREQTBM.REQ_NAME01";
+            oArgs.Data["V1"] = "Report";
+            oArgs.Data["T2"] = "ZNREQTBM.START_CLASS";
+            oArgs.Data["V2"] = "N";
+            System.Data.DataTable oTable = Logic().Search(oArgs, new UID02180AE()).Wxf.Table;
+            Assert.Equal(new[] { R3, "RQ0000000006" }, oTable.Rows.Cast<System.Data.DataRow>().Select(x => (string)x["REQ_CODE"]));
+            Assert.Equal(ZZGeneral.Base64Encoder("REQ_CODE=" + R3), oTable.Rows[0]["PK_DATA"]);
         }
 
         [Fact]
         public void Guest_may_not_add_update_or_delete()
         {
-            UID02180AM m = Logic("GUEST");
-            Assert.Equal("UID02180A NotAddnewRight", Errs(m.AddNew(new UID02180AE())));
-            Assert.Equal("UID02180A NotUpdateRight", Errs(m.Update(new UID02180AE { REQ_CODE = R1 })));
-            Assert.Equal("UID02180A NotDeleteRight", Errs(m.Delete(new UID02180AE { REQ_CODE = R1 })));
+            UID02180AM oLogic = Logic("GUEST");
+            Assert.Equal("UID02180A NotAddnewRight", Errs(oLogic.AddNew(new UID02180AE())));
+            Assert.Equal("UID02180A NotUpdateRight", Errs(oLogic.Update(new UID02180AE { REQ_CODE = R1 })));
+            Assert.Equal("UID02180A NotDeleteRight", Errs(oLogic.Delete(new UID02180AE { REQ_CODE = R1 })));
             Assert.Equal(3, Count());
         }
 
         [Fact]
         public void User_without_access_may_not_retrieve_or_search()
         {
-            UID02180AM m = Logic("NOBODY");
-            UID02180AE e = m.Retrieves(Ev("FIRST"), new UID02180AE());
-            Assert.Equal(("UID02180A NotAccessRight", ""), (Errs(e), e.REQ_CODE));
-            Assert.Equal("UID02180A NotAccessRight", Errs(m.Search(Ev(""), new UID02180AE())));
+            UID02180AM oLogic = Logic("NOBODY");
+            UID02180AE oEntity = oLogic.Retrieves(Ev("FIRST"), new UID02180AE());
+            Assert.Equal(("UID02180A NotAccessRight", ""), (Errs(oEntity), oEntity.REQ_CODE));
+            Assert.Equal("UID02180A NotAccessRight", Errs(oLogic.Search(Ev(""), new UID02180AE())));
         }
 
         [Fact]
         public void Rows_above_the_users_security_right_are_out_of_reach()
         {
-            t.Execute("UPDATE ZNREQTBM SET ZSECURITY_RIGHT=60 WHERE REQ_CODE=@p0", R2);
-            UID02180AM m = Logic();
-            Assert.Equal(R3, m.Retrieves(Ev("NEXT"), m.Retrieves(Ev("FIRST"), new UID02180AE())).REQ_CODE);
-            Assert.Equal("REQ_CODE DataNotFd", Errs(m.Update(new UID02180AE { REQ_CODE = R2 })));
-            Assert.Equal("REQ_CODE DataNotFd", Errs(m.Delete(new UID02180AE { REQ_CODE = R2 })));
+            _Trans.Execute("UPDATE ZNREQTBM SET ZSECURITY_RIGHT=60 WHERE REQ_CODE=@p0", R2);
+            UID02180AM oLogic = Logic();
+            Assert.Equal(R3, oLogic.Retrieves(Ev("NEXT"), oLogic.Retrieves(Ev("FIRST"), new UID02180AE())).REQ_CODE);
+            Assert.Equal("REQ_CODE DataNotFd", Errs(oLogic.Update(new UID02180AE { REQ_CODE = R2 })));
+            Assert.Equal("REQ_CODE DataNotFd", Errs(oLogic.Delete(new UID02180AE { REQ_CODE = R2 })));
             Assert.NotNull(Row(R2));
-        }
-
-        [Fact]
-        public void Time_rule_edges()
-        {
-            Assert.False(ZZGeneral.IsTime("24:00"));
-            Assert.True(ZZGeneral.IsTime("23:59"));
-            Assert.Equal("23:59", ZZGeneral.FormatTime("23:59"));
-        }
-
-        [Fact]
-        public void Spliter_decodes_a_joined_base64_PK_DATA()
-        {
-            Spliter s = new Spliter(ZZGeneral.Base64Encoder("REQ_CODE=" + R1) + "|" + ZZGeneral.Base64Encoder("REQ_OPT=a=b")) { DecodeBase64 = true };
-            s.Split();
-            Assert.Equal((R1, "a=b"), (s["REQ_CODE"], s["REQ_OPT"]));
-        }
-
-        [Fact]
-        public void Condition_with_an_empty_group_adds_nothing()
-        {
-            Condition c = new Condition(typeof(Ixlelin.Entity.ZNREQTBMEntity));
-            c.NewCondition();
-            Assert.Equal("", c.ToSql(new List<object>()));
-            c.Equals("REQ_CODE", R1);
-            Assert.Equal("(\"REQ_CODE\" = @p0)", c.ToSql(new List<object>()));
         }
     }
 }

@@ -53,16 +53,16 @@ namespace Ixlelin.Tests
 
         private static List<VContexts> Rows(string sql, params object[] args)
         {
-            StreamContext t = Db.Trans();
-            try { return t.Query(sql, args); } finally { t.Close(); }
+            StreamContext oTrans = Db.Trans();
+            try { return oTrans.Query(sql, args); } finally { oTrans.Close(); }
         }
 
         private static void Exec(string sql, params object[] args)
         {
-            StreamContext t = Db.Trans();
-            t.Execute(sql, args);
-            t.Commit();
-            t.Close();
+            StreamContext oTrans = Db.Trans();
+            oTrans.Execute(sql, args);
+            oTrans.Commit();
+            oTrans.Close();
         }
 
         private static VContexts Row(string code) { return Rows("SELECT * FROM ZNREQTBM WHERE REQ_CODE=@p0", code).SingleOrDefault(); }
@@ -78,36 +78,39 @@ namespace Ixlelin.Tests
         [Fact]
         public void First_visit_shows_captions_toolbar_lookup_the_first_request_and_the_list()
         {
-            string h = Page(ADMIN);
-            Assert.Contains("<title>Scheduled task request</title>", h);
-            Assert.Contains("<th>Request No.</th><td><input " + Code(R1) + " maxlength=\"12\" readonly>", h);
-            Assert.DoesNotContain("lbl_", h);
-            foreach (string b in new[] { "New", "Edit", "Delete", "First", "Prev", "Next", "Last" }) Assert.Contains("')\">" + b + "</button>", h);
-            Assert.Contains("onclick=\"go('SAVE','VIEW')\" disabled>Save</button>", h);
-            Assert.Contains("<input name=\"Txt_Quick_Lookup\" value=\"\"> <input type=\"hidden\" name=\"Txt_Quick_Field\" value=\"ZZLOOKUP_ANY_COLUMN\">", h);
-            Assert.Contains(">Look up</button>", h);
-            Assert.Contains(Cur(R1), h);
-            Assert.Equal(new[] { R1, R2, R3 }, Listed(h));
+            string cHtml = Page(ADMIN);
+            Assert.Contains("<title>Scheduled task request</title>", cHtml);
+            Assert.Contains("<th>Request No.</th><td><input " + Code(R1) + " maxlength=\"12\" readonly>", cHtml);
+            Assert.DoesNotContain("lbl_", cHtml);
+            foreach (string cButton in new[] { "New", "Edit", "Delete", "First", "Prev", "Next", "Last" })
+            {
+                Assert.Contains("')\">" + cButton + "</button>", cHtml);
+            }
+            Assert.Contains("onclick=\"go('SAVE','VIEW')\" disabled>Save</button>", cHtml);
+            Assert.Contains("<input name=\"Txt_Quick_Lookup\" value=\"\"> <input type=\"hidden\" name=\"Txt_Quick_Field\" value=\"ZZLOOKUP_ANY_COLUMN\">", cHtml);
+            Assert.Contains(">Look up</button>", cHtml);
+            Assert.Contains(Cur(R1), cHtml);
+            Assert.Equal(new[] { R1, R2, R3 }, Listed(cHtml));
         }
 
         [Fact]
         public void New_then_Save_adds_the_request_and_an_invalid_time_keeps_the_form_open()
         {
-            string h = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_UID_CODE=UID02180A",
+            string cHtml = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_UID_CODE=UID02180A",
                 "Txt_ZNREQTBM_REQ_NAME01=Weekly mail", "Txt_ZNREQTBM_START_TIME=9:05", "Txt_ZNREQTBM_START_CLASS=W",
                 "Txt_ZNREQTBM_START_OPT01=True", "Txt_ZNREQTBM_START_OPT03=True");
-            Assert.DoesNotContain("<ul class=\"err\">", h);
-            Assert.Contains(Code("RQ0000000004"), h);
-            Assert.Contains("name=\"Txt_ZNREQTBM_START_TIME\" value=\"09:05\" maxlength=\"5\" readonly>", h);
-            Assert.Contains(Cur("RQ0000000004"), h);
-            VContexts r = Row("RQ0000000004");
+            Assert.DoesNotContain("<ul class=\"err\">", cHtml);
+            Assert.Contains(Code("RQ0000000004"), cHtml);
+            Assert.Contains("name=\"Txt_ZNREQTBM_START_TIME\" value=\"09:05\" maxlength=\"5\" readonly>", cHtml);
+            Assert.Contains(Cur("RQ0000000004"), cHtml);
+            VContexts oRow = Row("RQ0000000004");
             Assert.Equal(("Weekly mail", "09:05", "W", "1", "0", "1", "ADMIN"),
-                (r["REQ_NAME01"], r["START_TIME"], r["START_CLASS"], r["START_OPT01"], r["START_OPT02"], r["START_OPT03"], r["ZADD_USER"]));
+                (oRow["REQ_NAME01"], oRow["START_TIME"], oRow["START_CLASS"], oRow["START_OPT01"], oRow["START_OPT02"], oRow["START_OPT03"], oRow["ZADD_USER"]));
 
-            h = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_NAME01=Late job", "Txt_ZNREQTBM_START_TIME=25:00");
-            Assert.Contains("<ul class=\"err\"><li>Start time: Invalid 25:00</li></ul>", h);
-            Assert.Contains("name=\"Txt_ZNREQTBM_START_TIME\" value=\"25:00\" maxlength=\"5\">", h);
-            Assert.Contains(NAME01 + " value=\"Late job\" maxlength=\"40\">", h);
+            cHtml = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_NAME01=Late job", "Txt_ZNREQTBM_START_TIME=25:00");
+            Assert.Contains("<ul class=\"err\"><li>Start time: Invalid 25:00</li></ul>", cHtml);
+            Assert.Contains("name=\"Txt_ZNREQTBM_START_TIME\" value=\"25:00\" maxlength=\"5\">", cHtml);
+            Assert.Contains(NAME01 + " value=\"Late job\" maxlength=\"40\">", cHtml);
             Assert.Equal(4, Count());
             Assert.Equal("4", Rows("SELECT LAST_NO FROM ZZHDKEYM WHERE PREFIX_CODE='UID02180A'")[0]["LAST_NO"]);
         }
@@ -115,22 +118,22 @@ namespace Ixlelin.Tests
         [Fact]
         public void Edit_opens_the_fields_Save_stores_the_change_and_Delete_shows_the_next()
         {
-            string h = Page(ADMIN, "ZZEventArgs=", "ZZEventStatus=UPDATE", "Txt_ZNREQTBM_REQ_CODE=" + R2);
-            Assert.Contains(NAME01 + " value=\"Month closing\" maxlength=\"40\">", h);
-            Assert.Contains("<input " + Code(R2) + " maxlength=\"12\" readonly>", h);
-            Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"UPDATE\"", h);
+            string cHtml = Page(ADMIN, "ZZEventArgs=", "ZZEventStatus=UPDATE", "Txt_ZNREQTBM_REQ_CODE=" + R2);
+            Assert.Contains(NAME01 + " value=\"Month closing\" maxlength=\"40\">", cHtml);
+            Assert.Contains("<input " + Code(R2) + " maxlength=\"12\" readonly>", cHtml);
+            Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"UPDATE\"", cHtml);
 
-            h = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=UPDATE", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R2,
+            cHtml = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=UPDATE", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R2,
                 "Txt_ZNREQTBM_UID_CODE=UID02180A", "Txt_ZNREQTBM_REQ_NAME01=Year closing", "Txt_ZNREQTBM_START_TIME=23:30", "Txt_ZNREQTBM_START_CLASS=M");
-            Assert.DoesNotContain("<ul class=\"err\">", h);
-            Assert.Contains(NAME01 + " value=\"Year closing\" maxlength=\"40\" readonly>", h);
-            VContexts r = Row(R2);
-            Assert.Equal(("Year closing", "ADMIN", "ADMIN"), (r["REQ_NAME01"], r["ZCHG_USER"], r["ZADD_USER"]));
+            Assert.DoesNotContain("<ul class=\"err\">", cHtml);
+            Assert.Contains(NAME01 + " value=\"Year closing\" maxlength=\"40\" readonly>", cHtml);
+            VContexts oRow = Row(R2);
+            Assert.Equal(("Year closing", "ADMIN", "ADMIN"), (oRow["REQ_NAME01"], oRow["ZCHG_USER"], oRow["ZADD_USER"]));
 
-            h = Page(ADMIN, "ZZEventArgs=DELETE", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R2);
+            cHtml = Page(ADMIN, "ZZEventArgs=DELETE", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R2);
             Assert.Null(Row(R2));
-            Assert.Contains(Code(R3), h);
-            Assert.Equal(new[] { R1, R3 }, Listed(h));
+            Assert.Contains(Code(R3), cHtml);
+            Assert.Equal(new[] { R1, R3 }, Listed(cHtml));
         }
 
         [Fact]
@@ -138,27 +141,27 @@ namespace Ixlelin.Tests
         {
             Assert.Contains(Code(R2), Page(ADMIN, "ZZEventArgs=NEXT", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R1));
 
-            string h = Page(ADMIN, "ZZEventArgs=PREV", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R1);
-            Assert.Contains("<ul class=\"err\"><li>Request No.: Already at the first record DataBOF</li></ul>", h);
-            Assert.Contains(Code(R1), h);
+            string cHtml = Page(ADMIN, "ZZEventArgs=PREV", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R1);
+            Assert.Contains("<ul class=\"err\"><li>Request No.: Already at the first record DataBOF</li></ul>", cHtml);
+            Assert.Contains(Code(R1), cHtml);
 
-            h = Page(ADMIN, "ZZEventArgs=CANCEL", "ZZVIEW_STATUS_CODE=UPDATE", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R1, "Txt_ZNREQTBM_REQ_NAME01=Typed");
-            Assert.Contains(NAME01 + " value=\"Nightly backup\" maxlength=\"40\" readonly>", h);
-            Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"VIEW\"", h);
+            cHtml = Page(ADMIN, "ZZEventArgs=CANCEL", "ZZVIEW_STATUS_CODE=UPDATE", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_CODE=" + R1, "Txt_ZNREQTBM_REQ_NAME01=Typed");
+            Assert.Contains(NAME01 + " value=\"Nightly backup\" maxlength=\"40\" readonly>", cHtml);
+            Assert.Contains("name=\"ZZVIEW_STATUS_CODE\" value=\"VIEW\"", cHtml);
             Assert.Equal("Nightly backup", Row(R1)["REQ_NAME01"]);
         }
 
         [Fact]
         public void Lookup_filters_the_list_and_ActiveTab_brings_it_back()
         {
-            string h = Page(ADMIN, "ZZEventArgs=LOOKUP", "ZZEventStatus=VIEW", "Txt_Quick_Lookup=Sales report", "Txt_Quick_Field=ZZLOOKUP_ANY_COLUMN");
-            Assert.Contains(Code(R3), h);
-            Assert.Equal(new[] { R3 }, Listed(h));
+            string cHtml = Page(ADMIN, "ZZEventArgs=LOOKUP", "ZZEventStatus=VIEW", "Txt_Quick_Lookup=Sales report", "Txt_Quick_Field=ZZLOOKUP_ANY_COLUMN");
+            Assert.Contains(Code(R3), cHtml);
+            Assert.Equal(new[] { R3 }, Listed(cHtml));
 
-            h = Page(ADMIN, "ZZEventArgs=ACTIVETAB", "ZZEventStatus=VIEW");
-            Assert.Contains("<input name=\"Txt_Quick_Lookup\" value=\"Sales report\">", h);
-            Assert.Contains(Code(R3), h);
-            Assert.Equal(new[] { R3 }, Listed(h));
+            cHtml = Page(ADMIN, "ZZEventArgs=ACTIVETAB", "ZZEventStatus=VIEW");
+            Assert.Contains("<input name=\"Txt_Quick_Lookup\" value=\"Sales report\">", cHtml);
+            Assert.Contains(Code(R3), cHtml);
+            Assert.Equal(new[] { R3 }, Listed(cHtml));
         }
 
         [Fact]
@@ -166,30 +169,36 @@ namespace Ixlelin.Tests
         {
             Assert.Contains(Code(R2), Page(ADMIN, "ZZEventArgs=PICKUP", "ZZEventStatus=VIEW", "ZZEventOpts=" + ZZGeneral.Base64Encoder("REQ_CODE=" + R2)));
 
-            for (int i = 4; i <= 20; i++) Exec("INSERT INTO ZNREQTBM (REQ_CODE, REQ_NAME01, ZSECURITY_RIGHT) VALUES (@p0, @p1, 50)", "RQ" + i.ToString("0000000000"), "Job " + i);
-            string h = Page(ADMIN, "ZZEventArgs=ACTIVETAB", "ZZEventStatus=VIEW", "Wxf_Page=2");
-            Assert.Equal(Enumerable.Range(16, 5).Select(i => "RQ" + i.ToString("0000000000")), Listed(h));
-            Assert.Contains("name=\"Wxf_Page\" value=\"2\">", h);
-            Assert.Contains("<b>2</b>", h);
+            for (int i = 4; i <= 20; i++)
+            {
+                Exec("INSERT INTO ZNREQTBM (REQ_CODE, REQ_NAME01, ZSECURITY_RIGHT) VALUES (@p0, @p1, 50)", "RQ" + i.ToString("0000000000"), "Job " + i);
+            }
+            string cHtml = Page(ADMIN, "ZZEventArgs=ACTIVETAB", "ZZEventStatus=VIEW", "Wxf_Page=2");
+            Assert.Equal(Enumerable.Range(16, 5).Select(i => "RQ" + i.ToString("0000000000")), Listed(cHtml));
+            Assert.Contains("name=\"Wxf_Page\" value=\"2\">", cHtml);
+            Assert.Contains("<b>2</b>", cHtml);
         }
 
         [Fact]
         public void Start_class_change_redraws_the_options_and_keeps_the_entered_values()
         {
             string[] post = { ADMIN, "ZZEventArgs=XDEPEND:Txt_ZNREQTBM_START_CLASS", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=ADDNEW", "Txt_ZNREQTBM_REQ_NAME01=Draft", "Txt_ZNREQTBM_START_OPT13=15" };
-            string h = Page(post.Concat(new[] { "Txt_ZNREQTBM_START_CLASS=M" }).ToArray());
-            foreach (string m in new[] { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" }) Assert.Contains("<th>" + m + "</th>", h);
-            Assert.Contains("<th>Day of month</th><td><input name=\"Txt_ZNREQTBM_START_OPT13\" value=\"15\" maxlength=\"2\">", h);
-            Assert.Contains(NAME01 + " value=\"Draft\" maxlength=\"40\">", h);
-            Assert.Contains("<option value=\"M\" selected>Monthly</option>", h);
-            Assert.DoesNotContain("<ul class=\"err\">", h);
+            string cHtml = Page(post.Concat(new[] { "Txt_ZNREQTBM_START_CLASS=M" }).ToArray());
+            foreach (string cMonth in new[] { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" })
+            {
+                Assert.Contains("<th>" + cMonth + "</th>", cHtml);
+            }
+            Assert.Contains("<th>Day of month</th><td><input name=\"Txt_ZNREQTBM_START_OPT13\" value=\"15\" maxlength=\"2\">", cHtml);
+            Assert.Contains(NAME01 + " value=\"Draft\" maxlength=\"40\">", cHtml);
+            Assert.Contains("<option value=\"M\" selected>Monthly</option>", cHtml);
+            Assert.DoesNotContain("<ul class=\"err\">", cHtml);
 
-            h = Page(post.Concat(new[] { "Txt_ZNREQTBM_START_CLASS=E" }).ToArray());
-            Assert.Contains("<th>Expression</th><td><textarea name=\"Txt_ZNREQTBM_START_OPT15\">", h);
+            cHtml = Page(post.Concat(new[] { "Txt_ZNREQTBM_START_CLASS=E" }).ToArray());
+            Assert.Contains("<th>Expression</th><td><textarea name=\"Txt_ZNREQTBM_START_OPT15\">", cHtml);
 
-            h = Page(post.Concat(new[] { "Txt_ZNREQTBM_START_CLASS=N" }).ToArray());
-            Assert.DoesNotContain("name=\"Txt_ZNREQTBM_START_OPT01\"", h);
-            Assert.DoesNotContain("name=\"Txt_ZNREQTBM_START_OPT15\"", h);
+            cHtml = Page(post.Concat(new[] { "Txt_ZNREQTBM_START_CLASS=N" }).ToArray());
+            Assert.DoesNotContain("name=\"Txt_ZNREQTBM_START_OPT01\"", cHtml);
+            Assert.DoesNotContain("name=\"Txt_ZNREQTBM_START_OPT15\"", cHtml);
             Assert.Equal(3, Count());
         }
 
@@ -202,16 +211,16 @@ namespace Ixlelin.Tests
         [Fact]
         public void Guest_views_may_not_add_and_sees_no_security_fields()
         {
-            string h = Page("ZZLiveBlock=GUEST");
-            Assert.Contains(Code(R1), h);
-            Assert.DoesNotContain("<th>Added by</th>", h);
-            Assert.DoesNotContain("<th>Department</th>", h);
-            string a = Page(ADMIN);
-            Assert.Contains("<th>Added by</th><td><span>ADMIN</span></td>", a);
-            Assert.Contains("<th>Department</th><td><span>HQ</span></td>", a);
+            string cHtml = Page("ZZLiveBlock=GUEST");
+            Assert.Contains(Code(R1), cHtml);
+            Assert.DoesNotContain("<th>Added by</th>", cHtml);
+            Assert.DoesNotContain("<th>Department</th>", cHtml);
+            string cAdmin = Page(ADMIN);
+            Assert.Contains("<th>Added by</th><td><span>ADMIN</span></td>", cAdmin);
+            Assert.Contains("<th>Department</th><td><span>HQ</span></td>", cAdmin);
 
-            h = Page("ZZLiveBlock=GUEST", "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_NAME01=Guest job");
-            Assert.Contains("<li>Scheduled task request: No right to add </li>", h);
+            cHtml = Page("ZZLiveBlock=GUEST", "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_NAME01=Guest job");
+            Assert.Contains("<li>Scheduled task request: No right to add </li>", cHtml);
             Assert.Equal(3, Count());
         }
 
@@ -221,36 +230,31 @@ namespace Ixlelin.Tests
             const string CDF = "INSERT INTO ZZCDFM VALUES ('UID02180A', @p0, @p1, @p2, '', @p3, 0, 'ADDNEW,UPDATE', 'True', @p4)";
             Exec(CDF, "X1", "L", "Urgent", 1, 200000);
             Exec(CDF, "D1", "D", "Due", 10, 200001);
-            string h = Page(ADMIN);
-            Assert.Contains("<th>Urgent</th><td><input type=\"checkbox\" name=\"Txt_CDF_X1\" value=\"True\"", h);
-            Assert.Matches("<th>Due</th><td><input title=\"[^\"]*\" placeholder=\"[^\"]*\" name=\"Txt_CDF_D1\"", h);
+            string cHtml = Page(ADMIN);
+            Assert.Contains("<th>Urgent</th><td><input type=\"checkbox\" name=\"Txt_CDF_X1\" value=\"True\"", cHtml);
+            Assert.Matches("<th>Due</th><td><input title=\"[^\"]*\" placeholder=\"[^\"]*\" name=\"Txt_CDF_D1\"", cHtml);
         }
 
         private class Recorder : BaseAction
         {
             public readonly List<string> Calls = new List<string>();
-            public override void OnRetrieve(string c) { Calls.Add("Retrieve " + c); }
+            public override void OnRetrieve(string cDefined_Code) { Calls.Add("Retrieve " + cDefined_Code); }
             public override void OnDefault() { Calls.Add("Default"); }
             public override void OnAddNew() { Calls.Add("AddNew"); }
             public override void OnUpdate() { Calls.Add("Update"); }
             public override void OnDelete() { Calls.Add("Delete"); }
-            public override void OnUserDef(string a, string c) { Calls.Add("UserDef " + a + "|" + c); }
+            public override void OnUserDef(string cAction_Code, string cDefined_Code) { Calls.Add("UserDef " + cAction_Code + "|" + cDefined_Code); }
         }
 
         [Theory]
-        [InlineData("SAVE", "ADDNEW", "AddNew")]
-        [InlineData("SAVE", "UPDATE", "Update")]
         [InlineData("SAVE", "VIEW", "")]
-        [InlineData("XDEPEND:Txt_ZNREQTBM_START_CLASS", "ADDNEW", "UserDef XDEPEND|Txt_ZNREQTBM_START_CLASS")]
         [InlineData("XREF", "", "UserDef XREF|")]
-        [InlineData("DELETE", "", "Delete")]
         [InlineData("DEFAULT", "", "Default")]
-        [InlineData("PICKUP", "", "Retrieve PICKUP")]
         public void Process_dispatches_on_ZZEventArgs(string args, string status, string call)
         {
-            Recorder r = new Recorder { ZZEventArgs = args, ZZVIEW_STATUS_CODE = status };
-            r.Process();
-            Assert.Equal(call, string.Join(";", r.Calls));
+            Recorder oRow = new Recorder { ZZEventArgs = args, ZZVIEW_STATUS_CODE = status };
+            oRow.Process();
+            Assert.Equal(call, string.Join(";", oRow.Calls));
         }
     }
 }

@@ -33,7 +33,10 @@ namespace Dot.StreamObject
         /// <summary>The column contains the text.</summary>
         public void Expression(string cColumn, string cText)
         {
-            if (string.IsNullOrEmpty(cColumn)) return;
+            if (string.IsNullOrEmpty(cColumn))
+            {
+                return;
+            }
             _Terms.Add("instr(" + Column(cColumn) + ", {" + _Values.Count + "}) > 0");
             _Values.Add(cText ?? "");
         }
@@ -56,7 +59,10 @@ namespace Dot.StreamObject
             List<string> oParts = _Terms.Select((t, i) => t.Replace("{" + i + "}", "@p" + (oArgs.Count + i))).ToList();
             oArgs.AddRange(_Values);
             List<string> oGroups = _Groups.Select(g => g.ToSql(oArgs)).Where(s => s != "").ToList();
-            if (oGroups.Count > 0) oParts.Add("(" + string.Join(" OR ", oGroups) + ")");
+            if (oGroups.Count > 0)
+            {
+                oParts.Add("(" + string.Join(" OR ", oGroups) + ")");
+            }
             return oParts.Count == 0 ? "" : "(" + string.Join(" AND ", oParts) + ")";
         }
     }

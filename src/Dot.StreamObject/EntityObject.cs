@@ -49,7 +49,7 @@ namespace Dot.StreamObject
 
         public new string this[string cKey]
         {
-            get { string v; return cKey != null && TryGetValue(cKey, out v) && v != null ? v : ""; }
+            get { string strValue; return cKey != null && TryGetValue(cKey, out strValue) && strValue != null ? strValue : ""; }
             set { base[cKey] = value; }
         }
 
@@ -57,8 +57,8 @@ namespace Dot.StreamObject
 
         public int getInteger(string cKey)
         {
-            int i;
-            return int.TryParse(this[cKey], out i) ? i : 0;
+            int iValue;
+            return int.TryParse(this[cKey], out iValue) ? iValue : 0;
         }
 
         public bool getBoolean(string cKey) { return IsTrue(this[cKey]); }
@@ -66,8 +66,8 @@ namespace Dot.StreamObject
         /// <summary>"True", "1", "Y" or "YES", in any case.</summary>
         public static bool IsTrue(string cValue)
         {
-            string v = (cValue ?? "").ToUpperInvariant();
-            return v == "TRUE" || v == "1" || v == "Y" || v == "YES";
+            string strValue = (cValue ?? "").ToUpperInvariant();
+            return strValue == "TRUE" || strValue == "1" || strValue == "Y" || strValue == "YES";
         }
     }
 
@@ -80,7 +80,10 @@ namespace Dot.StreamObject
 
         public static void Debug(string cFile, string cText)
         {
-            if (IXLELIN_DEBUG_LOG) System.Diagnostics.Trace.WriteLine(cFile + ": " + cText);
+            if (IXLELIN_DEBUG_LOG)
+            {
+                System.Diagnostics.Trace.WriteLine(cFile + ": " + cText);
+            }
         }
 
         public static void Error(string cFile, Exception ex) { Error(cFile, ex.ToString()); }

@@ -32,10 +32,16 @@ namespace Dot.StreamObject
             Type oType = oEntity.GetType();
             CriteriaRetrieve oCriteria = new CriteriaRetrieve(oType);
             Condition oCondition = oCriteria.NewCondition();
-            foreach (PropertyInfo p in KeyProperties(oType)) oCondition.Equals(Mapping(p).ColumnName, p.GetValue(oEntity));
+            foreach (PropertyInfo oProperty in KeyProperties(oType))
+            {
+                oCondition.Equals(Mapping(oProperty).ColumnName, oProperty.GetValue(oEntity));
+            }
             List<object> oArgs = new List<object>();
             List<VContexts> oRows = Query(oCriteria.ToSql(TableName(oType), oArgs), oArgs.ToArray());
-            if (oRows.Count > 0) Fill(oEntity, oRows[0]);
+            if (oRows.Count > 0)
+            {
+                Fill(oEntity, oRows[0]);
+            }
         }
 
         public EntityObject RetrieveEntity(CriteriaRetrieve oCriteria)
@@ -96,20 +102,29 @@ namespace Dot.StreamObject
 
         public void Commit()
         {
-            if (_Transaction != null) _Transaction.Commit();
+            if (_Transaction != null)
+            {
+                _Transaction.Commit();
+            }
             _Transaction = null;
         }
 
         public void RollBack()
         {
-            if (_Transaction != null) _Transaction.Rollback();
+            if (_Transaction != null)
+            {
+                _Transaction.Rollback();
+            }
             _Transaction = null;
         }
 
         public void Close()
         {
             RollBack();
-            if (_Connection != null) _Connection.Dispose();
+            if (_Connection != null)
+            {
+                _Connection.Dispose();
+            }
             _Connection = null;
         }
 
@@ -125,7 +140,9 @@ namespace Dot.StreamObject
                     {
                         VContexts oRow = new VContexts();
                         for (int i = 0; i < oReader.FieldCount; i++)
+                        {
                             oRow[oReader.GetName(i)] = oReader.IsDBNull(i) ? "" : Convert.ToString(oReader.GetValue(i), CultureInfo.InvariantCulture);
+                        }
                         oRows.Add(oRow);
                     }
                 }
@@ -136,55 +153,85 @@ namespace Dot.StreamObject
         /// <summary>Runs a statement; returns the rows it changed.</summary>
         public int Execute(string cSql, params object[] oArgs)
         {
-            int n = 0;
-            Run(cSql, oArgs, oCommand => n = oCommand.ExecuteNonQuery());
-            return n;
+            int iRows = 0;
+            Run(cSql, oArgs, oCommand => iRows = oCommand.ExecuteNonQuery());
+            return iRows;
         }
 
         private void Run(string cSql, object[] oArgs, Action<SqliteCommand> oAction)
         {
             SqliteConnection oConnection = _Connection ?? new SqliteConnection(_ConnectionString);
-            if (oConnection.State != ConnectionState.Open) oConnection.Open();
+            if (oConnection.State != ConnectionState.Open)
+            {
+                oConnection.Open();
+            }
             try
             {
                 if (Writeable)
                 {
                     _Connection = oConnection;
-                    if (_Transaction == null) _Transaction = oConnection.BeginTransaction();
+                    if (_Transaction == null)
+                    {
+                        _Transaction = oConnection.BeginTransaction();
+                    }
                 }
                 using (SqliteCommand oCommand = new SqliteCommand(cSql, oConnection, _Transaction))
                 {
-                    for (int i = 0; i < oArgs.Length; i++) oCommand.Parameters.AddWithValue("@p" + i, ToDb(oArgs[i]));
+                    for (int i = 0; i < oArgs.Length; i++)
+                    {
+                        oCommand.Parameters.AddWithValue("@p" + i, ToDb(oArgs[i]));
+                    }
                     oAction(oCommand);
                 }
             }
             finally
             {
-                if (!Writeable) oConnection.Dispose();
+                if (!Writeable)
+                {
+                    oConnection.Dispose();
+                }
             }
         }
 
         private static object ToDb(object oValue)
         {
-            if (oValue is DateTime) return (DateTime)oValue == DateTime.MinValue ? null : ((DateTime)oValue).ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
-            if (oValue is bool) return (bool)oValue ? 1 : 0;
+            if (oValue is DateTime)
+            {
+                return (DateTime)oValue == DateTime.MinValue ? null : ((DateTime)oValue).ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
+            }
+            if (oValue is bool)
+            {
+                return (bool)oValue ? 1 : 0;
+            }
             return oValue;
         }
 
         private static void Fill(EntityObject oEntity, VContexts oRow)
         {
-            foreach (PropertyInfo p in Columns(oEntity.GetType()))
+            foreach (PropertyInfo oProperty in Columns(oEntity.GetType()))
             {
-                string v = oRow[Mapping(p).ColumnName];
-                if (p.PropertyType == typeof(string)) p.SetValue(oEntity, v);
-                else if (p.PropertyType == typeof(DateTime)) p.SetValue(oEntity, v == "" ? DateTime.MinValue : DateTime.Parse(v, CultureInfo.InvariantCulture));
-                else if (p.PropertyType == typeof(bool)) p.SetValue(oEntity, oRow.getBoolean(Mapping(p).ColumnName));
-                else p.SetValue(oEntity, Convert.ChangeType(v == "" ? "0" : v, p.PropertyType, CultureInfo.InvariantCulture));
+                string strValue = oRow[Mapping(oProperty).ColumnName];
+                if (oProperty.PropertyType == typeof(string))
+                {
+                    oProperty.SetValue(oEntity, strValue);
+                }
+                else if (oProperty.PropertyType == typeof(DateTime))
+                {
+                    oProperty.SetValue(oEntity, strValue == "" ? DateTime.MinValue : DateTime.Parse(strValue, CultureInfo.InvariantCulture));
+                }
+                else if (oProperty.PropertyType == typeof(bool))
+                {
+                    oProperty.SetValue(oEntity, oRow.getBoolean(Mapping(oProperty).ColumnName));
+                }
+                else
+                {
+                    oProperty.SetValue(oEntity, Convert.ChangeType(strValue == "" ? "0" : strValue, oProperty.PropertyType, CultureInfo.InvariantCulture));
+                }
             }
             oEntity.Verified = true;
         }
 
-        private static AttributeMapping Mapping(PropertyInfo p) { return p.GetCustomAttribute<AttributeMapping>(); }
+        private static AttributeMapping Mapping(PropertyInfo oProperty) { return oProperty.GetCustomAttribute<AttributeMapping>(); }
 
         private static IEnumerable<PropertyInfo> Columns(Type oType) { return oType.GetProperties().Where(p => Mapping(p) != null); }
 
@@ -220,7 +267,10 @@ namespace Dot.StreamObject
         public void Open()
         {
             _Rows = _Trans.Query(CommandText).Select(r => r.Values.Cast<object>().ToArray()).ToList();
-            if (Top > 0 && _Rows.Count > Top) _Rows.RemoveRange(Top, _Rows.Count - Top);
+            if (Top > 0 && _Rows.Count > Top)
+            {
+                _Rows.RemoveRange(Top, _Rows.Count - Top);
+            }
             _Index = 0;
         }
 

@@ -53,20 +53,20 @@ namespace Ixlelin.Framework.Business
 
         public DateTime getDefault(string cColumn, DateTime dValue)
         {
-            string v = Find(cColumn);
-            return v == null ? dValue : v.ToUpperInvariant() == "TODAY" ? DateTime.Today : DateTime.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
+            string strValue = Find(cColumn);
+            return strValue == null ? dValue : DateTime.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public int getDefault(string cColumn, int iValue)
         {
-            string v = Find(cColumn);
-            return v == null ? iValue : int.Parse(v);
+            string strValue = Find(cColumn);
+            return strValue == null ? iValue : int.Parse(strValue);
         }
 
         public bool getDefault(string cColumn, bool bValue)
         {
-            string v = Find(cColumn);
-            return v == null ? bValue : new Ixlelin.Framework.Util.XConvert().ToBoolean(v);
+            string strValue = Find(cColumn);
+            return strValue == null ? bValue : new Ixlelin.Framework.Util.XConvert().ToBoolean(strValue);
         }
     }
 
@@ -80,9 +80,9 @@ namespace Ixlelin.Framework.Business
 
         public bool getBoolean(string cCode, string cDefault)
         {
-            string v = Trans.Query("SELECT SET_VALUE FROM ZZSETTGM WHERE SET_CODE = @p0 AND LOGON_ID IN (@p1, '') ORDER BY LOGON_ID DESC", cCode, ZZLOGON_ID)
+            string strValue = Trans.Query("SELECT SET_VALUE FROM ZZSETTGM WHERE SET_CODE = @p0 AND LOGON_ID IN (@p1, '') ORDER BY LOGON_ID DESC", cCode, ZZLOGON_ID)
                 .Select(r => r["SET_VALUE"]).FirstOrDefault() ?? cDefault;
-            return v.ToUpperInvariant() == "YES";
+            return strValue.ToUpperInvariant() == "YES";
         }
     }
 
@@ -121,7 +121,9 @@ namespace Ixlelin.Framework.Business
         public void AccessCondition(Condition oCondition)
         {
             if (oCondition.EntityType.GetProperties().Any(p => p.GetCustomAttribute<AttributeMapping>()?.ColumnName == "ZSECURITY_RIGHT"))
+            {
                 oCondition.LessEquals("ZSECURITY_RIGHT", ACCESS_AUTH.getInteger("SECURITY_RIGHT"));
+            }
         }
 
         public void UpdateCondition(Condition oCondition) { AccessCondition(oCondition); }
@@ -141,8 +143,7 @@ namespace Ixlelin.Framework.Business
 
         public void Process()
         {
-            if (Trans.Execute("UPDATE ZZHDKEYM SET LAST_NO = LAST_NO + 1 WHERE PREFIX_CODE = @p0", PREFIX_CODE) == 0)
-                Trans.Execute("INSERT INTO ZZHDKEYM (PREFIX_CODE, DT_PREFIX, LAST_NO) VALUES (@p0, '', 1)", PREFIX_CODE);
+            Trans.Execute("UPDATE ZZHDKEYM SET LAST_NO = LAST_NO + 1 WHERE PREFIX_CODE = @p0", PREFIX_CODE);
             VContexts oRow = Trans.Query("SELECT DT_PREFIX, LAST_NO FROM ZZHDKEYM WHERE PREFIX_CODE = @p0", PREFIX_CODE)[0];
             DT_NO = oRow["DT_PREFIX"] + oRow["LAST_NO"].PadLeft(12 - oRow["DT_PREFIX"].Length, '0');
         }

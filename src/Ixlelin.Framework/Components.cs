@@ -113,7 +113,9 @@ namespace Ixlelin.Framework.UI
         public override string Html(bool bEditable, string cEvents)
         {
             if (!bEditable)
+            {
                 return new WebHideBox { Name = Name, Text = Text }.Html(false, "") + (STATUS_CODE == "HIDDEN" ? "" : "<span>" + HttpUtility.HtmlEncode(Option[Text]) + "</span>");
+            }
             return "<select name=\"" + Name + "\"" + cEvents + ">"
                 + string.Concat(Option.Select(o => "<option value=\"" + Encode(o.Key) + "\"" + (o.Key == Text ? " selected" : "") + ">" + HttpUtility.HtmlEncode(o.Value) + "</option>"))
                 + "</select>";
@@ -173,7 +175,10 @@ namespace Ixlelin.Framework.UI
 
         public void OnInit(HttpContext oHttpContext)
         {
-            foreach (string cField in FIELDS) _Values[cField] = ZZGeneral.XRequest(cField);
+            foreach (string cField in FIELDS)
+            {
+                _Values[cField] = ZZGeneral.XRequest(cField);
+            }
             _Values["IsPostBack"] = oHttpContext.Request.HttpMethod == "POST" ? "True" : "";
         }
     }

@@ -15,20 +15,22 @@ namespace Ixlelin.Framework
         public void LoadCaption()
         {
             foreach (VContexts oRow in new StreamContext(DbName).Query("SELECT * FROM ZZCAPTNM"))
+            {
                 _Captions[oRow["UID_CODE"] + "|" + oRow["LABEL_ID"]] = oRow["CAPTION"];
+            }
         }
 
         /// <summary>The screen's caption of a label, else the one for every screen, else the label itself.</summary>
         public string Caption(string cUID_CODE, string cLabel)
         {
-            string c;
-            return _Captions.TryGetValue(cUID_CODE + "|" + cLabel, out c) ? c : Caption(cLabel);
+            string cCaption;
+            return _Captions.TryGetValue(cUID_CODE + "|" + cLabel, out cCaption) ? cCaption : Caption(cLabel);
         }
 
         public string Caption(string cLabel)
         {
-            string c;
-            return _Captions.TryGetValue("|" + cLabel, out c) ? c : cLabel;
+            string cCaption;
+            return _Captions.TryGetValue("|" + cLabel, out cCaption) ? cCaption : cLabel;
         }
     }
 }
@@ -54,7 +56,9 @@ namespace Ixlelin.Framework.Data
         {
             Option = new VContexts();
             foreach (VContexts oRow in Trans.Query("SELECT * FROM ZZOPTNM WHERE OPT_CODE = @p0 ORDER BY ORDINAL", OPT_CODE))
+            {
                 Option[oRow["OPT_VALUE"]] = oRow["OPT_CAPTION"];
+            }
         }
     }
 
@@ -105,7 +109,9 @@ namespace Ixlelin.Framework.Data
         {
             WebBTNS oBTNS = new WebBTNS();
             foreach (string cCode in BTNS_CODE.Split(';').Where(c => c != ""))
+            {
                 oBTNS.AddRange(Trans.Query("SELECT * FROM ZZBTNSM WHERE BTNS_CODE = @p0 AND BTN_CLASS_CODE = @p1 ORDER BY ORDINAL", cCode, BTN_CLASS_CODE));
+            }
             BTNS = oBTNS.Count > 0 ? oBTNS : null;
         }
     }

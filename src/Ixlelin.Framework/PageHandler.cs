@@ -17,7 +17,10 @@ namespace Ixlelin.Framework
         public void ProcessRequest(HttpContext oHttpContext)
         {
             Type oType = typeof(PageHandler).Assembly.GetType("Ixlelin.UserPanel." + Path.GetFileNameWithoutExtension(oHttpContext.Request.FilePath) + "UI");
-            if (oType == null || !typeof(BaseAction).IsAssignableFrom(oType)) throw new HttpException(404, "Not found");
+            if (oType == null || !typeof(BaseAction).IsAssignableFrom(oType))
+            {
+                throw new HttpException(404, "Not found");
+            }
             BaseAction oAction = (BaseAction)Activator.CreateInstance(oType);
             oHttpContext.Response.ContentType = "text/html; charset=utf-8";
             oAction.OnInit(oHttpContext);

@@ -19,7 +19,9 @@ namespace Ixlelin.Framework.Business
         {
             oZZQLite = new ZZQLite { Restrict = Restrict };
             foreach (VContexts oRow in Trans.Query("SELECT * FROM ZZUSQLTM WHERE USQL_CODE = @p0 ORDER BY ORDINAL", cUSQL_CODE))
+            {
                 oZZQLite.AttributeMappings.Add(new AttributeMapping { Name = oRow["COLUMN_NAME"], TableName = oRow["TABLE_NAME"], ColumnName = oRow["COLUMN_NAME"] });
+            }
         }
     }
 
@@ -38,7 +40,10 @@ namespace Ixlelin.Framework.Business
         /// <summary>One field contains the value, or any of a ";"-list when cMode is ZZLOOKUP_ANY_COLUMN.</summary>
         public void AddXWhereClause(string cMode, string cFields, string cValue)
         {
-            if (string.IsNullOrEmpty(cFields) || string.IsNullOrEmpty(cValue)) return;
+            if (string.IsNullOrEmpty(cFields) || string.IsNullOrEmpty(cValue))
+            {
+                return;
+            }
             IEnumerable<string> oFields = cMode == "ZZLOOKUP_ANY_COLUMN" ? cFields.Split(';').Where(f => f != "") : new[] { cFields };
             _Where.Add("(" + string.Join(" OR ", oFields.Select(f => "instr(" + Condition.Column(f) + ", '" + cValue.Replace("'", "''") + "') > 0")) + ")");
         }

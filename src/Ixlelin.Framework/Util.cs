@@ -32,8 +32,8 @@ namespace Ixlelin.Framework.Util
         /// <summary>A time of day such as 9:05 or 09:05.</summary>
         public static bool IsTime(string cTime)
         {
-            Match m = Regex.Match(cTime ?? "", @"^\s*(\d{1,2}):(\d{2})\s*$");
-            return m.Success && int.Parse(m.Groups[1].Value) < 24 && int.Parse(m.Groups[2].Value) < 60;
+            Match oMatch = Regex.Match(cTime ?? "", @"^\s*(\d{1,2}):(\d{2})\s*$");
+            return oMatch.Success && int.Parse(oMatch.Groups[1].Value) < 24 && int.Parse(oMatch.Groups[2].Value) < 60;
         }
 
         public static string FormatTime(string cTime)
@@ -55,22 +55,26 @@ namespace Ixlelin.Framework.Util
         {
             if (oValue is DateTime)
             {
-                DateTime d = (DateTime)oValue;
-                return d == DateTime.MinValue ? "" : d.ToString(d.TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                DateTime dValue = (DateTime)oValue;
+                if (dValue == DateTime.MinValue)
+                {
+                    return "";
+                }
+                return dValue.ToString(dValue.TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             }
             return Convert.ToString(oValue, CultureInfo.InvariantCulture) ?? "";
         }
 
         public DateTime ToDateTime(string cValue)
         {
-            DateTime d;
-            return DateTime.TryParse(cValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out d) ? d : DateTime.MinValue;
+            DateTime dValue;
+            return DateTime.TryParse(cValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out dValue) ? dValue : DateTime.MinValue;
         }
 
         public int ToInt(object oValue)
         {
-            int i;
-            return int.TryParse(Convert.ToString(oValue, CultureInfo.InvariantCulture), out i) ? i : 0;
+            int iValue;
+            return int.TryParse(Convert.ToString(oValue, CultureInfo.InvariantCulture), out iValue) ? iValue : 0;
         }
 
         public bool ToBoolean(string cValue)
@@ -146,8 +150,11 @@ namespace Ixlelin.Framework.Util
             foreach (string cPart in _Source.Split(new[] { Separator }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string cPair = DecodeBase64 ? ZZGeneral.Base64Decoder(cPart) : cPart;
-                int i = cPair.IndexOf(Separatorb);
-                if (i > 0) _Values[cPair.Substring(0, i)] = cPair.Substring(i + 1);
+                int iPos = cPair.IndexOf(Separatorb);
+                if (iPos > 0)
+                {
+                    _Values[cPair.Substring(0, iPos)] = cPair.Substring(iPos + 1);
+                }
             }
         }
 

@@ -42,15 +42,21 @@ namespace Ixlelin.Framework.UI
                     OnDefault();
                     break;
                 case "SAVE":
-                    if (ZZVIEW_STATUS_CODE == "ADDNEW") OnAddNew();
-                    else if (ZZVIEW_STATUS_CODE == "UPDATE") OnUpdate();
+                    if (ZZVIEW_STATUS_CODE == "ADDNEW")
+                    {
+                        OnAddNew();
+                    }
+                    else if (ZZVIEW_STATUS_CODE == "UPDATE")
+                    {
+                        OnUpdate();
+                    }
                     break;
                 case "DELETE":
                     OnDelete();
                     break;
                 default:
-                    int i = ZZEventArgs.IndexOf(':');
-                    OnUserDef(i < 0 ? ZZEventArgs : ZZEventArgs.Substring(0, i), i < 0 ? "" : ZZEventArgs.Substring(i + 1));
+                    int iPos = ZZEventArgs.IndexOf(':');
+                    OnUserDef(iPos < 0 ? ZZEventArgs : ZZEventArgs.Substring(0, iPos), iPos < 0 ? "" : ZZEventArgs.Substring(iPos + 1));
                     break;
             }
         }
@@ -91,7 +97,10 @@ namespace Ixlelin.Framework.UI
             ZZSQLStatement oStatement = new ZZSQLStatement { Trans = Trans, UID_CODE = UID_CODE };
             oStatement.Process(USQL_CODE);
             ZZQLite oZZQLite = oStatement.oZZQLite;
-            foreach (string[] c in _Clauses) oZZQLite.AddXWhereClause(c[0], c[1], c[2]);
+            foreach (string[] oClause in _Clauses)
+            {
+                oZZQLite.AddXWhereClause(oClause[0], oClause[1], oClause[2]);
+            }
             oZZQLite.Make();
 
             int iRows = int.Parse(Trans.Query("SELECT COUNT(*) AS N FROM (" + oZZQLite.SQLStatement + ")")[0]["N"]);
@@ -113,10 +122,13 @@ namespace Ixlelin.Framework.UI
                 List<string> oPK_DATA = new List<string>();
                 for (int i = 0; i < oZZQLite.AttributeMappings.Count; i++)
                 {
-                    AttributeMapping a = oZZQLite.AttributeMappings[i];
-                    Wxf[a.Name] = oRows[i];
-                    oZZCOLUMN.getDefault(a.TableName, a.ColumnName);
-                    if (oZZCOLUMN.PK_COLUMN_BIT) oPK_DATA.Add(ZZGeneral.Base64Encoder(a.ColumnName + "=" + oRows[i]));
+                    AttributeMapping oMapping = oZZQLite.AttributeMappings[i];
+                    Wxf[oMapping.Name] = oRows[i];
+                    oZZCOLUMN.getDefault(oMapping.TableName, oMapping.ColumnName);
+                    if (oZZCOLUMN.PK_COLUMN_BIT)
+                    {
+                        oPK_DATA.Add(ZZGeneral.Base64Encoder(oMapping.ColumnName + "=" + oRows[i]));
+                    }
                 }
                 Wxf.PK_DATA = string.Join("|", oPK_DATA);
                 Wxf.Update();
@@ -126,18 +138,26 @@ namespace Ixlelin.Framework.UI
 
         public string Html(ZZCaptions oCaptions)
         {
-            StringBuilder s = new StringBuilder("<table class=\"list\"><tr>");
-            foreach (AttributeMapping a in Wxf.Columns) s.Append("<th>" + HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, "lbl_" + a.ColumnName)) + "</th>");
-            foreach (DataRow r in Wxf.Table.Rows)
+            StringBuilder oHtml = new StringBuilder("<table class=\"list\"><tr>");
+            foreach (AttributeMapping oColumn in Wxf.Columns)
             {
-                string cPK_DATA = (string)r["PK_DATA"];
-                s.Append("</tr><tr" + (cPK_DATA == Pointer_Value ? " class=\"cur\"" : "") + " onclick=\"go('PICKUP','VIEW','" + cPK_DATA + "')\">");
-                foreach (AttributeMapping a in Wxf.Columns) s.Append("<td>" + HttpUtility.HtmlEncode(Convert.ToString(r[a.Name])) + "</td>");
+                oHtml.Append("<th>" + HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, "lbl_" + oColumn.ColumnName)) + "</th>");
             }
-            s.Append("</tr></table><div class=\"pager\"><input type=\"hidden\" name=\"" + Name + "_Page\" value=\"" + VIEW_STATUS["PAGE"] + "\">");
+            foreach (DataRow oRow in Wxf.Table.Rows)
+            {
+                string cPK_DATA = (string)oRow["PK_DATA"];
+                oHtml.Append("</tr><tr" + (cPK_DATA == Pointer_Value ? " class=\"cur\"" : "") + " onclick=\"go('PICKUP','VIEW','" + cPK_DATA + "')\">");
+                foreach (AttributeMapping oColumn in Wxf.Columns)
+                {
+                    oHtml.Append("<td>" + HttpUtility.HtmlEncode(Convert.ToString(oRow[oColumn.Name])) + "</td>");
+                }
+            }
+            oHtml.Append("</tr></table><div class=\"pager\"><input type=\"hidden\" name=\"" + Name + "_Page\" value=\"" + VIEW_STATUS["PAGE"] + "\">");
             for (int i = 1; i <= Pages; i++)
-                s.Append(i.ToString() == VIEW_STATUS["PAGE"] ? "<b>" + i + "</b> " : "<a href=\"#\" onclick=\"page('" + Name + "'," + i + ");return false\">" + i + "</a> ");
-            return s.Append("</div>").ToString();
+            {
+                oHtml.Append(i.ToString() == VIEW_STATUS["PAGE"] ? "<b>" + i + "</b> " : "<a href=\"#\" onclick=\"page('" + Name + "'," + i + ");return false\">" + i + "</a> ");
+            }
+            return oHtml.Append("</div>").ToString();
         }
     }
 
@@ -180,8 +200,14 @@ namespace Ixlelin.Framework.UI
         /// <summary>Reads the posted value of each field of the form, of the lookup and of its field select.</summary>
         public void OnInit(HttpContext oHttpContext)
         {
-            foreach (AComponent o in _XForm.Objects) o.Text = ZZGeneral.XRequest(o.Name);
-            if (_WebLookup == null) return;
+            foreach (AComponent oComponent in _XForm.Objects)
+            {
+                oComponent.Text = ZZGeneral.XRequest(oComponent.Name);
+            }
+            if (_WebLookup == null)
+            {
+                return;
+            }
             _WebLookup.Text = ZZGeneral.XRequest("Txt_Quick_Lookup");
             _WebLookup.XWebOption.Text = ZZGeneral.XRequest(_WebLookup.XWebOption.Name);
         }
@@ -191,50 +217,66 @@ namespace Ixlelin.Framework.UI
             ZZCaptions oCaptions = new ZZCaptions { DbName = DbName };
             oCaptions.LoadCaption();
             string cTitle = HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, "lbl_" + UID_CODE));
-            StringBuilder s = new StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + cTitle + "</title><style>" + STYLE
+            StringBuilder oHtml = new StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + cTitle + "</title><style>" + STYLE
                 + "</style><script>" + SCRIPT + "</script></head><body><form method=\"post\">");
 
             WindowsStatus["ZZLiveBlock"] = ZZLiveBlock;
             WindowsStatus["LOGON_LANG"] = LOGON_LANG;
             foreach (string cField in XStatus.FIELDS)
-                s.Append("<input type=\"hidden\" name=\"" + cField + "\" value=\"" + HttpUtility.HtmlAttributeEncode(cField.StartsWith("ZZEvent") ? "" : WindowsStatus[cField]) + "\">");
+            {
+                oHtml.Append("<input type=\"hidden\" name=\"" + cField + "\" value=\"" + HttpUtility.HtmlAttributeEncode(cField.StartsWith("ZZEvent") ? "" : WindowsStatus[cField]) + "\">");
+            }
 
-            s.Append("<div class=\"tab\"><a href=\"#\" onclick=\"page('" + (_WebCellsPanel == null ? "" : _WebCellsPanel.Name) + "',1);return false\">" + cTitle + "</a></div><div class=\"bar\">");
+            oHtml.Append("<div class=\"tab\"><a href=\"#\" onclick=\"page('" + (_WebCellsPanel == null ? "" : _WebCellsPanel.Name) + "',1);return false\">" + cTitle + "</a></div><div class=\"bar\">");
             bool bEditing = VIEW_STATUS_CODE == "ADDNEW" || VIEW_STATUS_CODE == "UPDATE";
-            foreach (VContexts b in _WebBTNS)
-                s.Append("<button type=\"button\" id=\"btn_" + b["EVENT_ARGS"] + b["EVENT_STATUS"] + "\" onclick=\"go('" + b["EVENT_ARGS"] + "','" + b["EVENT_STATUS"] + "')\""
-                    + (bEditing == (b["EVENT_ARGS"] == "SAVE" || b["EVENT_ARGS"] == "CANCEL") ? "" : " disabled") + ">"
-                    + HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, b["LABEL_ID"])) + "</button> ");
-            s.Append("</div>");
+            foreach (VContexts oButton in _WebBTNS)
+            {
+                oHtml.Append("<button type=\"button\" id=\"btn_" + oButton["EVENT_ARGS"] + oButton["EVENT_STATUS"] + "\" onclick=\"go('" + oButton["EVENT_ARGS"] + "','" + oButton["EVENT_STATUS"] + "')\""
+                    + (bEditing == (oButton["EVENT_ARGS"] == "SAVE" || oButton["EVENT_ARGS"] == "CANCEL") ? "" : " disabled") + ">"
+                    + HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, oButton["LABEL_ID"])) + "</button> ");
+            }
+            oHtml.Append("</div>");
 
             if (_WebLookup != null)
-                s.Append("<div class=\"lookup\"><input name=\"Txt_Quick_Lookup\" value=\"" + HttpUtility.HtmlAttributeEncode(_WebLookup.Text) + "\"> "
+            {
+                oHtml.Append("<div class=\"lookup\"><input name=\"Txt_Quick_Lookup\" value=\"" + HttpUtility.HtmlAttributeEncode(_WebLookup.Text) + "\"> "
                     + _WebLookup.XWebOption.Html(_WebLookup.XWebOption.STATUS_CODE != "HIDDEN", "")
                     + " <button type=\"button\" onclick=\"go('LOOKUP','VIEW')\">" + HttpUtility.HtmlEncode(oCaptions.Caption("btn_Lookup")) + "</button></div>");
+            }
 
             if (Exceptions.Count > 0)
-                s.Append("<ul class=\"err\">" + string.Concat(Exceptions.Select(e => "<li>" + HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, "lbl_" + e.Name)
-                    + ": " + oCaptions.Caption(UID_CODE, e.Logistic) + " " + e.Refx) + "</li>")) + "</ul>");
-
-            s.Append("<div class=\"xf\">");
-            StringBuilder oRows = new StringBuilder();
-            foreach (AComponent o in _XForm.Objects.OrderBy(o => o.Index))
             {
-                if (o.STATUS_CODE == "HIDDEN")
+                oHtml.Append("<ul class=\"err\">" + string.Concat(Exceptions.Select(e => "<li>" + HttpUtility.HtmlEncode(oCaptions.Caption(UID_CODE, "lbl_" + e.Name)
+                    + ": " + oCaptions.Caption(UID_CODE, e.Logistic) + " " + e.Refx) + "</li>")) + "</ul>");
+            }
+
+            oHtml.Append("<div class=\"xf\">");
+            StringBuilder oRows = new StringBuilder();
+            foreach (AComponent oComponent in _XForm.Objects.OrderBy(o => o.Index))
+            {
+                if (oComponent.STATUS_CODE == "HIDDEN")
                 {
-                    if (o is WebOption || o is WebHideBox) s.Append(o.Html(false, ""));
+                    if (oComponent is WebOption || oComponent is WebHideBox)
+                    {
+                        oHtml.Append(oComponent.Html(false, ""));
+                    }
                     continue;
                 }
-                string cEvents = (o.OnBlurEvents != "" ? " onblur=\"" + o.OnBlurEvents + "\"" : "")
-                    + (_XForm.Depends.Contains(o.Name) ? " onchange=\"go('XDEPEND:" + o.Name + "')\"" : "");
-                oRows.Append((o.NEW_LINE ? "</tr><tr>" : "") + "<th>" + HttpUtility.HtmlEncode(o.Caption) + "</th><td>" + o.Html(o.IsEditable(VIEW_STATUS_CODE), cEvents) + "</td>");
+                string cEvents = (oComponent.OnBlurEvents != "" ? " onblur=\"" + oComponent.OnBlurEvents + "\"" : "")
+                    + (_XForm.Depends.Contains(oComponent.Name) ? " onchange=\"go('XDEPEND:" + oComponent.Name + "')\"" : "");
+                oRows.Append((oComponent.NEW_LINE ? "</tr><tr>" : "") + "<th>" + HttpUtility.HtmlEncode(oComponent.Caption) + "</th><td>" + oComponent.Html(oComponent.IsEditable(VIEW_STATUS_CODE), cEvents) + "</td>");
             }
-            foreach (WebCaption o in _XForm.AuthObjects)
-                oRows.Append((o.NEW_LINE ? "</tr><tr>" : "") + "<th>" + HttpUtility.HtmlEncode(o.Caption) + "</th><td>" + o.Html(false, "") + "</td>");
-            s.Append("<table><tr>" + oRows + "</tr></table></div>");
+            foreach (WebCaption oCaption in _XForm.AuthObjects)
+            {
+                oRows.Append((oCaption.NEW_LINE ? "</tr><tr>" : "") + "<th>" + HttpUtility.HtmlEncode(oCaption.Caption) + "</th><td>" + oCaption.Html(false, "") + "</td>");
+            }
+            oHtml.Append("<table><tr>" + oRows + "</tr></table></div>");
 
-            if (_WebCellsPanel != null) s.Append(_WebCellsPanel.Html(oCaptions));
-            oTextWriter.Write(s.Append("</form></body></html>").ToString());
+            if (_WebCellsPanel != null)
+            {
+                oHtml.Append(_WebCellsPanel.Html(oCaptions));
+            }
+            oTextWriter.Write(oHtml.Append("</form></body></html>").ToString());
         }
     }
 }
