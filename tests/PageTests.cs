@@ -113,6 +113,11 @@ namespace Ixlelin.Tests
             Assert.Contains(NAME01 + " value=\"Late job\" maxlength=\"40\">", cHtml);
             Assert.Equal(4, Count());
             Assert.Equal("4", Rows("SELECT LAST_NO FROM ZZHDKEYM WHERE PREFIX_CODE='UID02180A'")[0]["LAST_NO"]);
+
+            Exec("DELETE FROM ZZHDKEYM WHERE PREFIX_CODE='UID02180A'");
+            cHtml = Page(ADMIN, "ZZEventArgs=SAVE", "ZZVIEW_STATUS_CODE=ADDNEW", "ZZEventStatus=VIEW", "Txt_ZNREQTBM_REQ_NAME01=Late job", "Txt_ZNREQTBM_START_TIME=09:00");
+            Assert.Contains("<ul class=\"err\"><li>Scheduled task request: Error ", cHtml);
+            Assert.Equal(4, Count());
         }
 
         [Fact]

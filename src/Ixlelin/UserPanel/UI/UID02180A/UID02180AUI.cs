@@ -76,7 +76,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "REQ_CODE";
 
                     _UID02180AV.ZZPanels["UID02180A", "lookup"] = _UID02180AV.ZZLookup;
-                    _UID02180AV.ZZPanels["UID02180A", "column"] = _UID02180AV.ZZLookup;
+                    _UID02180AV.ZZPanels["UID02180A", "column"] = "REQ_CODE";
                 }
 
             }
@@ -288,6 +288,7 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception ex)
             {
+                _UID02180AV.Exceptions.Add(new LogisticException("UID02180A", "Error", ex.Message));
                 ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {

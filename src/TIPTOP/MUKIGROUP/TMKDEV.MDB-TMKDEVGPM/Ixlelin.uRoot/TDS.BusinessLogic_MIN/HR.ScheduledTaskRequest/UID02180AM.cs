@@ -201,7 +201,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows objQueryRows = new QueryRows(this.Trans);
             objQueryRows.CommandText = oZZQLite.SQLStatement;
-            objQueryRows.Top = 10;
+            objQueryRows.Top = objEventArgs.Top + 1;
             objQueryRows.Open();
 
 		    Wxf wxf = new Wxf();
@@ -589,6 +589,7 @@ namespace Ixlelin.UserPanel
 
             this.objCondition = objRetrieveEntity.NewCondition();
             this.objCondition.Equals("REQ_CODE", _Entity.REQ_CODE);
+            this._DataPermission.TABLE_NAME = "ZNREQTBM";
             this._DataPermission.UpdateCondition(this.objCondition);
             
             EntityObject _DBEntity = this.Trans.RetrieveEntity(objRetrieveEntity);
