@@ -201,7 +201,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows objQueryRows = new QueryRows(this.Trans);
             objQueryRows.CommandText = oZZQLite.SQLStatement;
-            objQueryRows.Top = objEventArgs.Top + 1;
+            objQueryRows.Top = QueryT0000.Restrict;
             objQueryRows.Open();
 
 		    Wxf wxf = new Wxf();
