@@ -193,9 +193,9 @@ namespace Ixlelin.UserPanel
 
             ZZQLite oZZQLite = QueryT0000.oZZQLite;
 
-            oZZQLite.AddXWhereClause("", (string)objEventArgs.Data["T1"], objEventArgs.Data["V1"]);
-            oZZQLite.AddXWhereClause("", (string)objEventArgs.Data["T2"], objEventArgs.Data["V2"]);
-            oZZQLite.AddXWhereClause("", (string)objEventArgs.Data["T3"], objEventArgs.Data["V3"]);
+            oZZQLite.AddXWhereClause("", objEventArgs.Data["T1"], objEventArgs.Data["V1"]);
+            oZZQLite.AddXWhereClause("", objEventArgs.Data["T2"], objEventArgs.Data["V2"]);
+            oZZQLite.AddXWhereClause("", objEventArgs.Data["T3"], objEventArgs.Data["V3"]);
 
             oZZQLite.Make();
 
@@ -522,7 +522,7 @@ namespace Ixlelin.UserPanel
 
             if (_Entity.START_CLASS == "M")
             {
-                if (this._Convert.ToInt(_Entity.START_OPT13) > 31 || this._Convert.ToInt(_Entity.START_OPT13) < 0)
+                if (_Entity.START_OPT13 > 31 || _Entity.START_OPT13 < 0)
                 {
                     throw new LogisticException("DayOfMonth", "Invalid", _Entity.START_OPT13.ToString());
                 }
@@ -620,7 +620,7 @@ namespace Ixlelin.UserPanel
 
                     if (_Entity.START_CLASS == "M")
                     {
-                        if (this._Convert.ToInt(_Entity.START_OPT13) > 31 || this._Convert.ToInt(_Entity.START_OPT13) < 0)
+                        if (_Entity.START_OPT13 > 31 || _Entity.START_OPT13 < 0)
                         {
                             throw new LogisticException("DayOfMonth", "Invalid", _Entity.START_OPT13.ToString());
                         }
@@ -725,7 +725,7 @@ namespace Ixlelin.UserPanel
             return _Entity;
         }
 
-		public UID02180AE UserDefine(XEventArgs cMethod, UID02180AE _Entity)
+		public UID02180AE UserDefine(XEventArgs objEventArgs, UID02180AE _Entity)
 		{
 			return _Entity;
 		}
