@@ -23,8 +23,6 @@ namespace Ixlelin.UserPanel
         private WebCellsPanel oWebWxfPanel = new WebCellsPanel();
 		private ZZCaptions _Captions = new ZZCaptions();
 
-        //===========================================================================
-        // VIEW UI INSERT 01
         UID02180AV _UID02180AV = new UID02180AV();
 
         /// <summary>
@@ -313,7 +311,6 @@ namespace Ixlelin.UserPanel
         {
             _UID02180AV.OnInit(objHttpContext);
 
-            this.DbName = _UID02180AV.DbName;
             this.DbName = _UID02180AV.DbName;
             this.ZZEventArgs = _UID02180AV.ZZEventArgs;
             this.ZZVIEW_STATUS_CODE = _UID02180AV.ZZVIEW_STATUS_CODE;

@@ -1361,7 +1361,6 @@ namespace Ixlelin.UserPanel
 			oXForm.AuthObject(objZNREQTBM_XUID_CODE);
 
 
-			string s = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 
 
 
