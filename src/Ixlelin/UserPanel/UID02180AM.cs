@@ -256,8 +256,6 @@ namespace Ixlelin.UserPanel
 				return _Entity;
 			}
 
-			List<UID02180AE> _Entitys = new List<UID02180AE>();
-
             CriteriaRetrieve objCriteriaRetrieve = new CriteriaRetrieve(typeof(ZNREQTBMEntity));
             objCriteriaRetrieve.Top = objEventArgs.Top;
             this.objCondition = objCriteriaRetrieve.NewCondition();
